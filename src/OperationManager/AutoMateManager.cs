@@ -337,10 +337,11 @@ namespace AutoMate.Plugins.Advanced.OperationManager
         }
 
         /// <summary>
-        /// This method has no body and performs no request.
+        /// Runs the task that GetTaskId finds for the name, so folderContent must be filled first.
         /// </summary>
         public void RequestTaskRunByManagedTaskName(string managedTaskName, string taskPassword)
         {
+            RequestTaskRun(GetTaskId(managedTaskName), taskPassword);
         }
 
         public void RequestTaskRun(string taskID, string taskPassword)
@@ -481,15 +482,14 @@ namespace AutoMate.Plugins.Advanced.OperationManager
         }
 
         /// <summary>
-        /// Creates the target directory if needed, then overwrites any existing file. A file name
-        /// with no directory part gives a null or empty dir, which Directory.CreateDirectory
-        /// rejects. Invalid Base64 throws a FormatException.
+        /// Creates the target directory if there is one and it is missing, then overwrites any
+        /// existing file. Invalid Base64 throws a FormatException.
         /// </summary>
         private void Base64StringToBinaryFile(string Base64String, string Filename)
         {
             Console.WriteLine("Inside BBase64StringToBinaryFile");
             string dir = Path.GetDirectoryName(Filename);
-            if (!Directory.Exists(dir))
+            if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir))
                 Directory.CreateDirectory(dir);
             byte[] packageBytes = Convert.FromBase64String(Base64String);
 

@@ -4,7 +4,6 @@ using AutoMate.Core.Plugins;
 using AutoMate.Core.Plugins.PropertySerialization;
 using AutoMate.Plugins.Advanced.Actions;
 using AutoMate.Plugins.Advanced.Binders.TaskActions;
-using AutoMate.Plugins.Advanced.Resources;
 using AutoMate.Resources.Plugins.Advanced;
 
 namespace AutoMate.Plugins.Advanced.Activities.TaskActions
