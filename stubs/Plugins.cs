@@ -136,7 +136,7 @@ namespace AutoMate.Plugins
         }
 
         /// <summary>The action the activity belongs to, else the action of the step's tag that lists it.</summary>
-        public ActionInfo ActionOf(AmlParam p)
+        private ActionInfo ActionOf(AmlParam p)
         {
             Type owner = GetType().GetCustomAttribute<ActivityAttribute>().BelongsTo;
             if (owner != null)
