@@ -70,7 +70,7 @@ namespace AutoMate.Plugins.AMTS
                 listener.EndAcceptTcpClient(result).Close();
                 listener.BeginAcceptTcpClient(Accept, null);
             }
-            catch (ObjectDisposedException)
+            catch (Exception e) when (e is InvalidOperationException || e is SocketException)
             {
             }
         }
