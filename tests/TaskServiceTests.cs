@@ -58,7 +58,10 @@ namespace AutoMate.Plugins.Advanced.Tests
         {
             try
             {
-                return File.ReadAllText(path);
+                using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                {
+                    return reader.ReadToEnd();
+                }
             }
             catch (IOException)
             {
