@@ -1,11 +1,15 @@
 using System;
+using System.Reflection;
+using System.Xml.Linq;
 using AutoMate.Plugins.Advanced.Actions;
 using AutoMate.Plugins.Advanced.Binders.AutoMateActions;
 using AutoMate.Plugins.Advanced.Binders.DLL;
 using AutoMate.Plugins.Advanced.Binders.Security;
 using AutoMate.Plugins.Advanced.Binders.TaskActions;
 using AutoMate.Plugins.Advanced.Binders.Type;
+using AutoMate.Plugins.Advanced.Binders.WebService;
 using AutoMate.Utilities.v11;
+using Example;
 using Xunit;
 
 namespace AutoMate.Plugins.Advanced.Tests
@@ -116,6 +120,51 @@ namespace AutoMate.Plugins.Advanced.Tests
             Assert.False(((GeneratePasswordBinder)old.Reloaded).bUpperCase);
             Assert.Equal("NO", old.Saved.GetString("UPPERCASE"));
             Assert.False(old.Saved.Has("UPPDERCASE"));
+        }
+
+        [Theory]
+        [InlineData("<AMDLL ACTIVITY=\"execute_function\" DLLFILEPATH=\"C:\\lib\\calc.dll\"><Argument ArgType=\"Int32\" ArgValue=\"2\" /></AMDLL>")]
+        [InlineData("<AMWEBSERVICE ACTIVITY=\"execute\" WSDLURL=\"C:\\s.wsdl\"><Argument ArgType=\"Int32\" ArgValue=\"7\" /></AMWEBSERVICE>")]
+        [InlineData("<AMTYPE ACTIVITY=\"define\" CUSTOMTYPENAME=\"Customer\"><Property Type=\"String\" Name=\"Name\" Value=\"\" /></AMTYPE>")]
+        [InlineData("<AMTYPE ACTIVITY=\"create_object\" TYPENAME=\"Customer\"><Property Type=\"String\" Name=\"Name\" Value=\"Ann\" /></AMTYPE>")]
+        [InlineData("<AMJSON ACTIVITY=\"set_values\" JsonObject=\"order\"><NewValue IsNull=\"false\" Path=\"status\" Value=\"paid\" /></AMJSON>")]
+        [InlineData("<AMML ACTIVITY=\"create_session\" SESSION=\"M\"><ModelInputProperty Name=\"Size\" Type=\"Single\" Value=\"\" /><ModelOutputProperty Name=\"Score\" Type=\"Single\" /></AMML>")]
+        [InlineData("<AMML ACTIVITY=\"run_model\" SESSION=\"M\"><ModelInputProperty Name=\"Size\" Type=\"Single\" Value=\"120\" /></AMML>")]
+        public void SavingALoadedStepTwiceKeepsEachRowOnce(string markup)
+        {
+            AmlParam step = AmlParam.Parse(markup);
+            ActivityInfo activity = Program.FindActivity(step, out ActionInfo action);
+            GenericBinder binder = (GenericBinder)Activator.CreateInstance(activity.GetType().GetCustomAttribute<ActivityAttribute>().BinderType);
+            StepContext context = new StepContext(action);
+            binder.Load(step, context);
+            binder.Save(step, context);
+            binder.Save(step, context);
+            Assert.Equal(string.Concat(XElement.Parse(markup).Elements()), string.Concat(XElement.Parse(step.ToString()).Elements()));
+        }
+
+        [Fact]
+        public void ValuesSetBackToTheirDefaultsReplaceTheSavedOnes()
+        {
+            StepContext context = new StepContext(new WebServiceAction());
+            AmlParam step = AmlParam.Parse("<AMWEBSERVICE ACTIVITY=\"execute\" WSDLURL=\"C:\\s.wsdl\" PROXYTYPE=\"http\" PROXYPORT=\"3128\" TIMEOUT=\"30\" />");
+            ExecuteBinder web = new ExecuteBinder();
+            web.Load(step, context);
+            web.ProxyType = ProxyType.None;
+            web.ProxyPort = "808";
+            web.Timeout = "100";
+            web.Save(step, context);
+            web = new ExecuteBinder();
+            web.Load(step, context);
+            Assert.Equal((ProxyType.None, "808", "100"), (web.ProxyType, web.ProxyPort, web.Timeout));
+
+            context = new StepContext(new TaskAction());
+            AmlParam disabled = AmlParam.Parse("<AMTASK ACTIVITY=\"enable_disable\" MANAGEDTASK=\"a\" ENABLE=\"NO\" PASSWORD=\"" + context.Encrypt("pw") + "\" />");
+            EnableDisableTaskBinder task = new EnableDisableTaskBinder();
+            task.Load(disabled, context);
+            task.Load(AmlParam.Parse("<AMTASK ACTIVITY=\"enable_disable\" MANAGEDTASK=\"b\" />"), context);
+            Assert.Equal((EnableDisable.Enable, null), (task.EnableDisable, task.TaskPassword));
+            task.Save(disabled, context);
+            Assert.False(disabled.Has("ENABLE"));
         }
     }
 }

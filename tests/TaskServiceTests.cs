@@ -106,6 +106,7 @@ namespace AutoMate.Plugins.Advanced.Tests
             Assert.True(SpinWait.SpinUntil(() => Read(asynchronous).EndsWith("</Backup>"), 10000));
             Assert.Contains("Name=\"Nightly report\"", Read(asynchronous));
             Assert.DoesNotContain("ServerHTTPPort", Read(asynchronous));
+            Assert.Throws<ActivityException>(() => manager.RequestDataBackup(true, false, Path.Combine(asynchronous, "backup.xml")));
         }
 
         [Fact]

@@ -63,6 +63,8 @@ namespace AutoMate.Plugins.Advanced.OperationManager
         /// </summary>
         private AMTSProxy ProxyName = null;
         private string m_BackupBase64String = string.Empty;
+        /// <summary>The root folder of the last name-list request, the parent of its top entries.</summary>
+        private string m_RootFolderID = string.Empty;
         /// <summary>
         /// Empty until Authenticate succeeds. Every request method checks it and silently does
         /// nothing while it is empty.
@@ -190,9 +192,9 @@ namespace AutoMate.Plugins.Advanced.OperationManager
 
 
         /// <summary>
-        /// Blocking backup. Writes the returned Base64 data to filePathAndName on success. Errors
-        /// while handling the response are passed to ExceptionManager, not thrown. Errors from the
-        /// request itself become an ActivityException.
+        /// Blocking backup. Writes the returned Base64 data to filePathAndName on success. A failed
+        /// result and errors while handling the response are passed to ExceptionManager and then,
+        /// like errors from the request itself, become an ActivityException.
         /// </summary>
         public void RequestDataBackup(bool includeDatabaseAndTasks, bool includeSystemSettings, string filePathAndName)
         {
@@ -227,12 +229,14 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                             }
                             else
                             {
+                                throw new ActivityException(AutomateActionErrors.BackupTaskList, R.BackupTaskList);
                             }
                         }
                     }
                     catch (Exception ex)
                     {
                         ExceptionManager.HandleException("Automate Task Administrator 2022", ex);
+                        throw;
                     }
                     finally
                     {
@@ -413,6 +417,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                     NamesAsPaths = namesAsPaths,
                     IncludeEmptyFolders = includeEmptyFolders
                 };
+                m_RootFolderID = folderID;
                 ProxyName.GetTaskAndFolderNamesAsync(requestMessage);
             }
         }
@@ -582,7 +587,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
 
         /// <summary>
         /// Adds each returned entry to folderContent in parallel. Entries whose parent is the
-        /// all-zero GUID are reparented to the value of response.Token. The lock is required
+        /// all-zero GUID are reparented to the requested root folder. The lock is required
         /// because List&lt;T&gt;.Add is not thread-safe. The resulting order is not deterministic.
         /// </summary>
         public void GetTaskAndFolderNamesResponseAsync(GetTaskAndFolderNamesResponseMessage response)
@@ -592,7 +597,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                 if (response.Result == TaskServiceOperationResult_t.Success)
                 {
                     ArrayList array = response.Names;
-                    string rootFolderID = response.Token;
+                    string rootFolderID = m_RootFolderID;
                     Parallel.ForEach(array.Cast<TaskServiceObjectInformationBriefConstruct>(), folder =>
                     {
                         if (folder.ParentID == "{00000000-0000-0000-0000-000000000000}")

@@ -34,14 +34,12 @@ namespace AutoMate.Plugins.Advanced.Activities.TaskActions
 			EnableDisableTaskBinder binder = (EnableDisableTaskBinder)args.Binder;
 			if (binder.EnableDisable == EnableDisable.Enable)
 			{
-				// The string is already formatted, and AppendFormat parses it again, so braces in
-				// the task name affect the result.
-				sb.AppendFormat(string.Format(R.ActivitySDEnableTaskActivity,
+				sb.Append(string.Format(R.ActivitySDEnableTaskActivity,
 					binder.ManagedTask));
 			}
 			if (binder.EnableDisable == EnableDisable.Disable)
 			{
-				sb.AppendFormat(string.Format(R.ActivitySDDisableTaskActivity, 
+				sb.Append(string.Format(R.ActivitySDDisableTaskActivity, 
 					binder.ManagedTask));
 			}
 			if (!string.IsNullOrEmpty(binder.TaskPassword))

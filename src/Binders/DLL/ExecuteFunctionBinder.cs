@@ -122,7 +122,9 @@ namespace AutoMate.Plugins.Advanced.Binders.DLL
             p.Set(PResultVariable, ResultVariable);
             p.Set(PResultStructure, ResultStructure);
             p.Set(PUnloadDll, UnloadDll, true);
-            // Existing objects are not removed before adding, unlike the model binders.
+            // Existing objects are removed first, as in the model binders, so saving again does
+            // not repeat them.
+            p.RemoveObjects();
             p.AddObjects<Argument>(ArgumentList);
         }
         #endregion

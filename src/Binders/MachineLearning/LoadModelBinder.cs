@@ -85,11 +85,7 @@ namespace AutoMate.Plugins.Advanced.Binders.MachineLearning
             // All stored objects are replaced, inputs first and then outputs.
             p.RemoveObjects();
             p.AddObjects<ModelInputProperty>(ModelInputs);
-            // Both collections are emptied after saving, so Load must run again before the binder
-            // shows them.
-            ModelInputs.Clear();
             p.AddObjects<ModelOutputProperty>(ModelOutputs);
-            ModelOutputs.Clear();
         }
     }
 }

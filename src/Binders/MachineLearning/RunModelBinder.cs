@@ -72,9 +72,6 @@ namespace AutoMate.Plugins.Advanced.Binders.MachineLearning
             // does not pile them up.
             p.RemoveObjects();
             p.AddObjects<ModelInputProperty>(Inputs);
-            // Inputs are emptied after saving, so the binder must be loaded again before it is
-            // reused.
-            Inputs.Clear();
         }
     }
 }

@@ -94,17 +94,20 @@ namespace AutoMate.Plugins.Advanced.Binders.TaskActions
             base.Load(p, context);
 
             this.ManagedTask = p.GetString(PManagedTask);
-            // Only the stored value "NO" selects Disable; any other value leaves EnableDisable as
-            // it was, which on a fresh binder is the enum's default.
+            // Only the stored value "NO" selects Disable; any other value selects Enable.
             if (p.GetString(PEnableDisable).Equals("NO"))
             {
                 this.EnableDisable = EnableDisable.Disable;
             }
+            else
+            {
+                this.EnableDisable = EnableDisable.Enable;
+            }
 
             string encrypted = p.GetString("PASSWORD");
             // The password is kept decrypted in memory and encrypted again on Save; an empty
-            // stored value leaves it unset.
-            if (!string.IsNullOrEmpty(encrypted)) this.TaskPassword = context.Decrypt(encrypted);
+            // stored value leaves it unset, also after an earlier Load.
+            this.TaskPassword = string.IsNullOrEmpty(encrypted) ? null : context.Decrypt(encrypted);
         }
 
         /// <summary>
@@ -117,10 +120,15 @@ namespace AutoMate.Plugins.Advanced.Binders.TaskActions
             base.Save(p, context);
 
             p.Set(PManagedTask, this.ManagedTask);
-            // Enable is never written; its absence is what Load reads as not disabled.
+            // Enable is never written, and a stored "NO" is removed; its absence is what Load
+            // reads as not disabled.
             if (this.EnableDisable == EnableDisable.Disable)
             {
                 p.Set(PEnableDisable, "NO");
+            }
+            else
+            {
+                p.Set(PEnableDisable, (string)null);
             }
 
             if (!string.IsNullOrEmpty(this.TaskPassword)) p.Set("PASSWORD", context.Encrypt(this.TaskPassword));

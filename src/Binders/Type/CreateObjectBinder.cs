@@ -407,9 +407,6 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
             // property list.
             p.RemoveObjects();
             p.AddObjects<Property>(this.PropertyList);
-            // Clearing after Save means a second Save without an intervening Load writes an empty
-            // list.
-            this.PropertyList.Clear();
         }
     }
 }

@@ -83,9 +83,6 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
             // also disappears from the action.
             p.RemoveObjects();
             p.AddObjects<Property>(this.PropertyList);
-            // After Save the list is empty until the next Load; saving again without loading
-            // writes no properties.
-            this.PropertyList.Clear();
         }
     }
 }

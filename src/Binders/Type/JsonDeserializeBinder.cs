@@ -151,7 +151,7 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
                 {
                     // The number is taken as megabytes, times 1,048,576; an empty or non-numeric
                     // value is handled by GetInt's exceptions.
-                    return GetInt("MAXLENGTH", this.MaxLength) * 524288 * 2;
+                    return checked(GetInt("MAXLENGTH", this.MaxLength) * 524288 * 2);
                 }
             }
         }

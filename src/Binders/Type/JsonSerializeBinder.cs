@@ -160,8 +160,8 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
                 else
                 {
                     // The entered number is multiplied by 1,048,576, so "5" gives 5,242,880 bytes;
-                    // a value over 2047 overflows int, unchecked, and wraps negative.
-                    return GetInt("MAXLENGTH", this.MaxLength) * 524288 * 2;
+                    // a value over 2047 does not fit in an int and throws an OverflowException.
+                    return checked(GetInt("MAXLENGTH", this.MaxLength) * 524288 * 2);
                 }
             }
         }

@@ -68,8 +68,6 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
             // them.
             p.RemoveObjects();
             p.AddObjects(PropertyList);
-            // The list is emptied after saving, so it is empty until the next Load.
-            PropertyList.Clear();
         }
     }
 }

@@ -211,11 +211,19 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
             {
                 p.Set(PProxyPort, this.ProxyPort);
             }
+            else
+            {
+                p.Set(PProxyPort, (string)null);
+            }
 
             p.Set(PProxyServer, this.ProxyServer, false);
             if (!this.Timeout.Equals("100"))
             {
                 p.Set(PTimeout, this.Timeout, false);
+            }
+            else
+            {
+                p.Set(PTimeout, (string)null);
             }
 
             p.Set(PProtocol, this.Protocol, false);
@@ -240,6 +248,10 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
             if (this.ProxyType != ProxyType.None)
             {
                 p.Set(PProxyType, this.ProxyType, false);  
+            }
+            else
+            {
+                p.Set(PProxyType, (string)null);
             }
 
             p.Set(PAuthType, this.AuthType, false);

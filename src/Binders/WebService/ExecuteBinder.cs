@@ -62,8 +62,9 @@ namespace AutoMate.Plugins.Advanced.Binders.WebService
             p.Set(PResultVariable, ResultVariable, false);
             p.Set(PResponseVariable, ResponseVariable, false);
             p.Set(PResultStructure, ResultStructure, false);
-            // Existing objects are not removed first, unlike JsonSetValuesBinder, and the list
-            // stays filled after saving.
+            // Existing objects are removed first, as in JsonSetValuesBinder, and the list stays
+            // filled after saving.
+            p.RemoveObjects();
             p.AddObjects(ArgumentList);
         }
 
