@@ -1,6 +1,7 @@
 namespace AutoMate.Plugins.Advanced.Binders.Type
 {
     using System;
+    using AutoMate.Plugins.Advanced.Actions;
 
     /// <summary>
     /// Binds the settings of a JSON deserialize action; type name and result structure are required
@@ -145,7 +146,7 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
                 if (string.IsNullOrWhiteSpace(this.MaxLength))
                 {
                     // Yields 2,097,152 bytes, equal to DEFAULT_MAX_JSON_LENGTH.
-                    return int.Parse("2") * 524288 * 2;
+                    return int.Parse(Parameters.Default_JSONMaxLength) * 524288 * 2;
                 }
                 else
                 {
@@ -193,7 +194,7 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
 
             // The default "2" and blank sizes are not written; Load reads them back as empty,
             // which RMaxLength treats as the default.
-            if (this.MaxLength != "2" && !string.IsNullOrWhiteSpace(this.MaxLength))
+            if (this.MaxLength != Parameters.Default_JSONMaxLength && !string.IsNullOrWhiteSpace(this.MaxLength))
             {
                 p.Set("MAXLENGTH", this.MaxLength, false);
             }

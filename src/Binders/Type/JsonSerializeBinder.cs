@@ -1,6 +1,7 @@
 namespace AutoMate.Plugins.Advanced.Binders.Type
 {
     using System;
+    using AutoMate.Plugins.Advanced.Actions;
 
     /// <summary>
     /// Binds the settings of a JSON serialize action; type name and result structure are required
@@ -155,7 +156,7 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
                 {
                     // Default when no size is entered: 2 * 524288 * 2 = 2,097,152 bytes, the same
                     // value as the deserialize binder's default constant.
-                    return int.Parse("2") * 524288 * 2;
+                    return int.Parse(Parameters.Default_JSONMaxLength) * 524288 * 2;
                 }
                 else
                 {
@@ -203,7 +204,7 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
 
             // "2" is not written because it equals the default, so only a non-default size reaches
             // the saved action.
-            if (this.MaxLength != "2" && !string.IsNullOrWhiteSpace(this.MaxLength))
+            if (this.MaxLength != Parameters.Default_JSONMaxLength && !string.IsNullOrWhiteSpace(this.MaxLength))
             {
                 p.Set("MAXLENGTH", this.MaxLength, false);
             }

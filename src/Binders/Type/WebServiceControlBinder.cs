@@ -167,9 +167,9 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
             this.ProxyUser = p.GetString(PProxyUser);
             // A missing port loads as "808" and a missing timeout as "100"; Save omits these same
             // defaults.
-            this.ProxyPort = p.GetString(PProxyPort, "808");
+            this.ProxyPort = p.GetString(PProxyPort, Parameters.Default_ProxyPort);
             this.ProxyServer = p.GetString(PProxyServer);
-            this.Timeout = p.GetString(PTimeout, "100");
+            this.Timeout = p.GetString(PTimeout, Parameters.Default_Timeout);
             string pphrase = p.GetString(PPassphrase);
             // A passphrase that is not recognised as encrypted is not loaded at all and the
             // property keeps its earlier value.
@@ -207,7 +207,7 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
             p.Set(PProxyUser, this.ProxyUser, false);
             // ProxyPort and Timeout must not be null here; Equals on null throws
             // NullReferenceException. Load always gives them a default.
-            if (!this.ProxyPort.Equals("808"))
+            if (!this.ProxyPort.Equals(Parameters.Default_ProxyPort))
             {
                 p.Set(PProxyPort, this.ProxyPort);
             }
@@ -217,7 +217,7 @@ namespace AutoMate.Plugins.Advanced.Binders.Type
             }
 
             p.Set(PProxyServer, this.ProxyServer, false);
-            if (!this.Timeout.Equals("100"))
+            if (!this.Timeout.Equals(Parameters.Default_Timeout))
             {
                 p.Set(PTimeout, this.Timeout, false);
             }
