@@ -53,16 +53,16 @@ namespace AutoMate.Plugins.Advanced.OperationManager
         /// </summary>
         public AutoMateManager()
         {
-            ProxyName = new AMTSProxy();
+            Proxy = new AMTSProxy();
             folderContent = new List<TaskServiceObjectInformationBriefConstruct>();
         }
 
+        private AMTSProxy Proxy = null;
         /// <summary>
-        /// The backup callback uses this field as the target file path, not as Base64 data. It is
-        /// set just before a backup request and cleared after the response is handled.
+        /// The backup callback uses this field as the target file path. It is set just before a
+        /// backup request and cleared after the response is handled.
         /// </summary>
-        private AMTSProxy ProxyName = null;
-        private string m_BackupBase64String = string.Empty;
+        private string m_BackupFilePathAndName = string.Empty;
         /// <summary>The root folder of the last name-list request, the parent of its top entries.</summary>
         private string m_RootFolderID = string.Empty;
         /// <summary>
@@ -80,8 +80,8 @@ namespace AutoMate.Plugins.Advanced.OperationManager
             string host = "127.0.0.1";
             int port = -1;
 
-            ProxyName.ClientImplementor = this;
-            ProxyName.Host = host;
+            Proxy.ClientImplementor = this;
+            Proxy.Host = host;
 
             // Default port, used when the preferences file is missing or cannot be parsed.
             port = 11011;
@@ -102,14 +102,14 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                 }
             }
 
-            ProxyName.Port = port;
+            Proxy.Port = port;
 
             try
             {
                 // Open must come before Authenticate because authentication is sent over this
                 // connection. Socket and invalid-operation errors from either call are rewrapped
                 // below with their message.
-                ProxyName.Open();
+                Proxy.Open();
                 AuthenticationResultCodes_t result = Authenticate();
                 if (result == AuthenticationResultCodes_t.Success)
                 {
@@ -150,7 +150,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
             AuthenticationRequestMessage requestMessage = new AuthenticationRequestMessage()
                                                               {Password = string.Empty, VersionNumber = "22000"};
 
-            AuthenticationResponseMessage response = ProxyName.Authenticate(requestMessage);
+            AuthenticationResponseMessage response = Proxy.Authenticate(requestMessage);
             if (response == null)
                 return AuthenticationResultCodes_t.NoResponse;
 
@@ -179,8 +179,8 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                         IncludeSystemSettings = includeSystemSettings
                     };
 
-                    m_BackupBase64String = filePathAndName;
-                    ProxyName.BackupAsync(requestMessage);
+                    m_BackupFilePathAndName = filePathAndName;
+                    Proxy.BackupAsync(requestMessage);
                 }
             }
             catch (Exception ex)
@@ -210,9 +210,9 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                         IncludeSystemSettings = includeSystemSettings
                     };
 
-                    m_BackupBase64String = filePathAndName;
+                    m_BackupFilePathAndName = filePathAndName;
 
-                    BackupResponseMessage response = ProxyName.Backup(requestMessage);
+                    BackupResponseMessage response = Proxy.Backup(requestMessage);
                     Console.WriteLine("response :");
                     try
                     {
@@ -225,7 +225,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                             if (response.Result == TaskServiceOperationResult_t.Success)
                             {
                                 Console.WriteLine("TaskServiceOperationResult_Success :");
-                                Base64StringToBinaryFile(response.BackupFileBase64, m_BackupBase64String);
+                                Base64StringToBinaryFile(response.BackupFileBase64, m_BackupFilePathAndName);
                             }
                             else
                             {
@@ -242,7 +242,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                     {
                         // The path is cleared whether writing succeeded or failed, so a late
                         // asynchronous callback cannot reuse it.
-                        m_BackupBase64String = string.Empty;
+                        m_BackupFilePathAndName = string.Empty;
                     }
                 }
             }
@@ -269,7 +269,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                         Enabled = setEnabled,
 
                     };
-                    ProxyName.SetEnabledStateOfTasksAsync(requestMessage);
+                    Proxy.SetEnabledStateOfTasksAsync(requestMessage);
                 }
             }
             catch (Exception ex)
@@ -295,7 +295,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                     // Pumps pending Windows messages so the UI stays responsive around the
                     // blocking call. This only has an effect when called on a UI thread.
                     Application.DoEvents();
-                    SetEnabledStateOfTasksResponseMessage response = ProxyName.SetEnabledStateOfTasks(requestMessage);
+                    SetEnabledStateOfTasksResponseMessage response = Proxy.SetEnabledStateOfTasks(requestMessage);
                     if (IsValidAsyncResponse(response))
                     {
                         if (response.Result == TaskServiceOperationResult_t.Success)
@@ -330,7 +330,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                         TaskID = taskID,
                         Password = taskPassword
                     };
-                    ProxyName.RunTaskAsync(requestMessage);
+                    Proxy.RunTaskAsync(requestMessage);
                 }
             }
             catch (Exception ex)
@@ -361,7 +361,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                         Password = taskPassword
                     };
                     Application.DoEvents();
-                    RunTaskResponseMessage response = ProxyName.RunTask(requestMessage);
+                    RunTaskResponseMessage response = Proxy.RunTask(requestMessage);
                     HandleRunTaskResponse(response);
                 }
             }
@@ -418,7 +418,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                     IncludeEmptyFolders = includeEmptyFolders
                 };
                 m_RootFolderID = folderID;
-                ProxyName.GetTaskAndFolderNamesAsync(requestMessage);
+                Proxy.GetTaskAndFolderNamesAsync(requestMessage);
             }
         }
         
@@ -461,7 +461,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
                     if (response.Result == TaskServiceOperationResult_t.Success)
                     {
                         Console.WriteLine("TaskServiceOperationResult_Success :");
-                        Base64StringToBinaryFile(response.BackupFileBase64, m_BackupBase64String);
+                        Base64StringToBinaryFile(response.BackupFileBase64, m_BackupFilePathAndName);
                     }
                     else
                     {
@@ -474,7 +474,7 @@ namespace AutoMate.Plugins.Advanced.OperationManager
             }
             finally
             {
-                m_BackupBase64String = string.Empty;
+                m_BackupFilePathAndName = string.Empty;
             }
         }
 
