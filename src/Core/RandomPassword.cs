@@ -137,11 +137,11 @@ namespace AutoMate.Plugins.Advanced.Core
                 charSetLengths[aIndex] = poolOfChars[aIndex].Length;
 
             //Order in which the character sets are still to be used
-            int[] charSetsRemainingLength = new int[poolOfChars.Length];
-            // Starts as 0..n-1; swaps below move used group indexes past remainingSetCount so
+            int[] charSetsRemainingOrder = new int[poolOfChars.Length];
+            // Starts as 0..n-1; swaps below move used group indexes past lastRemainingSetIndex so
             // groups rotate before any repeats.
-            for (int aIndex = 0; aIndex < charSetsRemainingLength.Length; aIndex++)
-                charSetsRemainingLength[aIndex] = aIndex;
+            for (int aIndex = 0; aIndex < charSetsRemainingOrder.Length; aIndex++)
+                charSetsRemainingOrder[aIndex] = aIndex;
 
             //Use a cryptographically safe random number generator
             Random random = new CryptoRandom();
@@ -157,29 +157,29 @@ namespace AutoMate.Plugins.Advanced.Core
 
             // For three groups this is 2, the highest index still unused in this round. With no
             // flags set it is -1 and the loop below fails on the first character.
-            int remainingSetCount = (charSetsRemainingLength.Length - 1);
+            int lastRemainingSetIndex = (charSetsRemainingOrder.Length - 1);
 
             for (int aIndex = 0; aIndex < password.Length; aIndex++) {
                 int remainingSetIndex = 0;
                 int charSetIndex = 0;
-                int charSetLength = 0;
+                int lastCharIndex = 0;
                 int charIndex = 0;
 
-                // The exclusive bound means index remainingSetCount itself is never drawn while it
-                // is above zero, so the last unused group is only reached at count 0.
-                if (remainingSetCount == 0)
+                // The exclusive bound means index lastRemainingSetIndex itself is never drawn while
+                // it is above zero, so the last unused group is only reached at index 0.
+                if (lastRemainingSetIndex == 0)
                     remainingSetIndex = 0;
                 else
-                    remainingSetIndex = random.Next(0, remainingSetCount);
+                    remainingSetIndex = random.Next(0, lastRemainingSetIndex);
 
-                charSetIndex = charSetsRemainingLength[remainingSetIndex];
+                charSetIndex = charSetsRemainingOrder[remainingSetIndex];
                 // Highest index among this group's unused characters; it is 0 when one is left or
                 // the group has a single character.
-                charSetLength = charSetLengths[charSetIndex] - 1;
-                if (charSetLength == 0)
+                lastCharIndex = charSetLengths[charSetIndex] - 1;
+                if (lastCharIndex == 0)
                     charIndex = 0;
                 else
-                    charIndex = random.Next(0, charSetLength + 1);
+                    charIndex = random.Next(0, lastCharIndex + 1);
 
                 // Draws from the unused front of the group, so a character does not repeat within
                 // a group until the group has been used up.
@@ -189,17 +189,17 @@ namespace AutoMate.Plugins.Advanced.Core
                 //its full length. Otherwise swap the picked character to the
                 //end of the set, so that we dont end up picking the same
                 //character again
-                if (charSetLength == 0)
+                if (lastCharIndex == 0)
                     charSetLengths[charSetIndex] =
                                  poolOfChars[charSetIndex].Length;
                 else
                 {
                     // Moves the picked character to the end of the unused range, which then
                     // shrinks by one.
-                    if (charSetLength != charIndex)
+                    if (lastCharIndex != charIndex)
                     {
-                        char temp = poolOfChars[charSetIndex][charSetLength];
-                        poolOfChars[charSetIndex][charSetLength] = poolOfChars[charSetIndex][charIndex];
+                        char temp = poolOfChars[charSetIndex][lastCharIndex];
+                        poolOfChars[charSetIndex][lastCharIndex] = poolOfChars[charSetIndex][charIndex];
                         poolOfChars[charSetIndex][charIndex] = temp;
                     }
                     charSetLengths[charSetIndex]--;
@@ -207,19 +207,19 @@ namespace AutoMate.Plugins.Advanced.Core
 
                 // When the last group of a round is used, every group becomes available again; no
                 // swap is needed because all indexes still sit in the array.
-                if (remainingSetCount == 0)
-                    remainingSetCount = (charSetsRemainingLength.Length - 1);
+                if (lastRemainingSetIndex == 0)
+                    lastRemainingSetIndex = (charSetsRemainingOrder.Length - 1);
                 else
                 {
                     // Same swap as for characters: the used group index goes past the shrinking
                     // bound.
-                    if (remainingSetCount != remainingSetIndex)
+                    if (lastRemainingSetIndex != remainingSetIndex)
                     {
-                        int temp = charSetsRemainingLength[remainingSetCount];
-                        charSetsRemainingLength[remainingSetCount] = charSetsRemainingLength[remainingSetIndex];
-                        charSetsRemainingLength[remainingSetIndex] = temp;
+                        int temp = charSetsRemainingOrder[lastRemainingSetIndex];
+                        charSetsRemainingOrder[lastRemainingSetIndex] = charSetsRemainingOrder[remainingSetIndex];
+                        charSetsRemainingOrder[remainingSetIndex] = temp;
                     }
-                    remainingSetCount--;
+                    lastRemainingSetIndex--;
                 }
             }
 
